@@ -93,6 +93,7 @@ namespace GameJamA
             // DTD.
             pDocument.XmlResolver = null;
             pDocument.Load(Globals.GetResourcePath("Config/GameConfig.xml"));
+            Game.Load(pDocument);
 
             // The game is started last so all subsystems are ready before its Init runs.
             m_Game = Game.Instance;

@@ -5,8 +5,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Engine.Pattern;
 using Engine.Input;
 using Engine.Rendering;
-using Engine.Sound.Sound2D;
-using Engine.UI;
 
 namespace GameJamA.Asteroids 
 {
@@ -48,6 +46,8 @@ namespace GameJamA.Asteroids
         }
 
         public CSprite m_FinalNote = new CSprite();
+        public CSprite m_Background, m_Ship;
+        public System.Collections.Generic.List<Rock> m_Rocks = new System.Collections.Generic.List<Rock>();
 
         public override bool Update(float fElapsedTime)
         {

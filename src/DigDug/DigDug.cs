@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Engine;
 using Engine.Pattern;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
@@ -7,7 +6,6 @@ using Microsoft.Xna.Framework.Input;
 using Engine.Input;
 using Engine.Rendering;
 using Engine.Sound;
-using Engine.Scenes;
 using GameJamA.JRPG;
 
 namespace GameJamA.DigDug
@@ -157,6 +155,7 @@ namespace GameJamA.DigDug
         private bool m_bQuit = false;
         // Player object
         public PlayerObject m_Player = new PlayerObject();
+        public CSoundID m_Music;
 
         public bool Quit
         {

@@ -5,8 +5,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Engine.Pattern;
 using Engine.Input;
 using Engine.Rendering;
-using Engine.Sound.Sound2D;
-using Engine.UI;
 
 namespace GameJamA.Frogger 
 {

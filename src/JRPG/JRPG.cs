@@ -6,8 +6,6 @@ using Engine.Pattern;
 using Engine.Input;
 using Engine.Rendering;
 using Engine.Sound;
-using Engine.Sound.Sound2D;
-using Engine.UI;
 
 namespace GameJamA.JRPG 
 {
@@ -42,6 +40,8 @@ namespace GameJamA.JRPG
         }
 
         CSoundID m_Music;
+        internal Menu m_Menu;
+        public CSprite m_Hero, m_Enemy, m_HeroBar, m_EnemyBar;
         CSoundID m_Rain;
 
         public override bool Update(float fElapsedTime)

@@ -1,9 +1,7 @@
-using Engine;
 using Engine.Input;
 using Engine.Pattern;
 using Engine.Resource;
 using Engine.Rendering;
-using Engine.UI;
 
 namespace GameJamA.Kirby
 {
@@ -17,6 +15,7 @@ namespace GameJamA.Kirby
 
 		private bool m_bQuit;
 		private CStateMachine<Kirby> m_StateMachine;
+		internal SpriteEx m_Kirby;
 
 		public CStateMachine<Kirby> StateMachine
 		{

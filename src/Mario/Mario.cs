@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Engine.Pattern;
 using Engine.Rendering;
-using Engine.Triggers;
 using Engine.Sound;
 using Engine.Input;
 using Engine.Event;

@@ -2,7 +2,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Input;
 using System.Collections.Generic;
-using Engine;
 using Engine.Rendering;
 using Engine.Input;
 using Engine.Pattern;

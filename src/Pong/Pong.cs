@@ -1,9 +1,7 @@
-using Engine;
 using Engine.Input;
 using Engine.Pattern;
 using Engine.Resource;
 using Engine.Rendering;
-using Engine.UI;
 
 namespace GameJamA.Pong
 {
@@ -29,6 +27,7 @@ namespace GameJamA.Pong
 		#endregion
 
 		public CSprite m_FinalNote = new CSprite();
+		public CSprite m_Player, m_Computer, m_Ball;
 
 		public Pong()
 		{

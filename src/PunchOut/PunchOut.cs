@@ -1,6 +1,5 @@
 using Engine.Pattern;
 using Engine.Rendering;
-using Engine.Triggers;
 using Engine.Sound;
 using Engine.Input;
 using Microsoft.Xna.Framework;
@@ -15,6 +14,7 @@ namespace GameJamA.PunchOut
         private bool m_bQuit = false;
         private CStateMachine<PunchOut> m_StateMachine;
         private CSoundID m_Music;
+        public CSprite m_Opponent, m_Player;
 
         #endregion
 

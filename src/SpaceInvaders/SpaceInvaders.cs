@@ -5,8 +5,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Engine.Pattern;
 using Engine.Input;
 using Engine.Rendering;
-using Engine.Sound.Sound2D;
-using Engine.UI;
 
 namespace GameJamA.SpaceInvaders 
 {
@@ -47,6 +45,8 @@ namespace GameJamA.SpaceInvaders
         }
 
         public CSprite m_FinalNote = new CSprite();
+        public System.Collections.Generic.List<Alien> m_Aliens = new System.Collections.Generic.List<Alien>();
+        public CSprite m_Cannon, m_Shot;
 
         public override bool Update(float fElapsedTime)
         {

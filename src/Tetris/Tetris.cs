@@ -1,4 +1,3 @@
-using Engine;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
@@ -32,6 +31,8 @@ namespace GameJamA.Tetris
         }
 
         public CSprite m_FinalNote = new CSprite();
+        // The well's cells, [column, row]; row 0 is the top.
+        public CSprite[,] m_Cells;
 
         public Tetris()
             : base()

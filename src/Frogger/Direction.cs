@@ -1,0 +1,10 @@
+namespace GameJamA.Frogger
+{
+    public enum Direction
+    {
+        Up,
+        Down,
+        Left,
+        Right
+    }
+}

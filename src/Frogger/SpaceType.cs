@@ -1,0 +1,14 @@
+namespace GameJamA.Frogger
+{
+    /// <summary>
+    /// What a cell of FroggerWorld holds.
+    /// </summary>
+    public enum SpaceType
+    {
+        Safe,
+        Water,
+        Log,
+        Grass,
+        Road
+    }
+}

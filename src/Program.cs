@@ -1,0 +1,13 @@
+namespace GameJamA
+{
+    public static class Program
+    {
+        public static void Main()
+        {
+            using (MainGame game = new MainGame())
+            {
+                game.Run();
+            }
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using Microsoft.Xna.Framework;
+using Engine.Pattern;
+using Engine.Rendering;
+using Engine.Sound;
+
+namespace GameJamA.PunchOut
+{
+    public class CStateLoad : CState<PunchOut>
+    {
+        public static readonly CStateLoad Instance = new CStateLoad();
+
+        public override void Enter(PunchOut owner)
+        {
+            AddSprite("PunchOut/Ring", Vector2.Zero, CRenderingManager.ELAYERS.BACKGROUND);
+            owner.m_Opponent = AddSprite("PunchOut/OpponentIdle", new Vector2(412, 150), CRenderingManager.ELAYERS.SPRITELAYER);
+            owner.m_Player = AddSprite("PunchOut/PlayerIdle", new Vector2(432, 450), CRenderingManager.ELAYERS.SPRITELAYER);
+            owner.Music = CSoundManager.Instance.PlaySound("PunchOut/Music", true);
+            owner.StateMachine.ChangeState(CStateFight.Instance);
+        }
+
+        private static CSprite AddSprite(string texture, Vector2 position, CRenderingManager.ELAYERS layer)
+        {
+            CSprite sprite = new CSprite();
+            sprite.SetTexture(texture);
+            sprite.Position = position;
+            CRenderingManager.Instance.AddRenderable(sprite, layer);
+            return sprite;
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using Microsoft.Xna.Framework;
+using Engine.Globals;
+using Engine.Pattern;
+using Engine.Rendering;
+
+namespace GameJamA.SpaceInvaders
+{
+    public class CStateLoad : CState<SpaceInvaders>
+    {
+        public static readonly CStateLoad Instance = new CStateLoad();
+
+        public const int Rows = 4;
+        public const int Columns = 8;
+
+        public override void Enter(SpaceInvaders owner)
+        {
+            CRenderingManager renderMng = CRenderingManager.Instance;
+
+            for (int row = 0; row < Rows; ++row)
+            {
+                for (int column = 0; column < Columns; ++column)
+                {
+                    CSprite sprite = new CSprite();
+                    renderMng.AddRenderable(sprite, CRenderingManager.ELAYERS.SPRITELAYER);
+                    Alien alien = new Alien(sprite, "SpaceInvaders/Alien1", "SpaceInvaders/Alien2");
+                    sprite.Position = new Vector2(100 + column * 64, 80 + row * 48);
+                    sprite.Visible = true;
+                    owner.m_Aliens.Add(alien);
+                }
+            }
+
+            owner.m_Cannon = new CSprite();
+            owner.m_Cannon.SetTexture("SpaceInvaders/Cannon");
+            owner.m_Cannon.Position = new Vector2((Globals.Width - owner.m_Cannon.Texture.Width) / 2, Globals.Height - 64);
+            renderMng.AddRenderable(owner.m_Cannon, CRenderingManager.ELAYERS.SPRITELAYER);
+
+            owner.m_Shot = new CSprite();
+            owner.m_Shot.SetTexture("SpaceInvaders/Shot");
+            owner.m_Shot.Visible = false;
+            renderMng.AddRenderable(owner.m_Shot, CRenderingManager.ELAYERS.SPRITELAYER);
+
+            owner.StateMachine.ChangeState(CStatePlay.Instance);
+        }
+    }
+}
