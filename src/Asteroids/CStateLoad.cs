@@ -14,9 +14,7 @@ namespace GameJamA.Asteroids
         {
             CRenderingManager renderMng = CRenderingManager.Instance;
 
-            owner.m_Background = new CSprite();
-            owner.m_Background.SetTexture("Asteroids/Background");
-            renderMng.AddRenderable(owner.m_Background, CRenderingManager.ELAYERS.BACKGROUND);
+            owner.m_Background = renderMng.AddSprite("Asteroids/Background", Vector2.Zero, CRenderingManager.ELAYERS.BACKGROUND);
 
             Vector2 vCentre = new Vector2(owner.m_Background.Texture.Width, owner.m_Background.Texture.Height) / 2;
             owner.m_Ship = CreateCentred("Asteroids/Ship", vCentre);
@@ -41,11 +39,8 @@ namespace GameJamA.Asteroids
         /// </summary>
         public static CSprite CreateCentred(string texture, Vector2 position)
         {
-            CSprite sprite = new CSprite();
-            sprite.SetTexture(texture);
+            CSprite sprite = CRenderingManager.Instance.AddSprite(texture, position, CRenderingManager.ELAYERS.SPRITELAYER);
             sprite.AnchorPosition = new Vector2(sprite.Texture.Width, sprite.Texture.Height) / 2;
-            sprite.Position = position;
-            CRenderingManager.Instance.AddRenderable(sprite, CRenderingManager.ELAYERS.SPRITELAYER);
             return sprite;
         }
     }

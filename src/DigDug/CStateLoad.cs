@@ -17,18 +17,11 @@ namespace GameJamA.DigDug
             // 24 rows of 32 dirt cells of 32x32.
             for (int i = 0; i < 768; ++i)
             {
-                CSprite dirt = new CSprite();
-                dirt.SetTexture("DigDug/Dirt");
-                dirt.Position = new Vector2((i % 32) * 32, (i / 32) * 32);
-                renderMng.AddRenderable(dirt, CRenderingManager.ELAYERS.BACKGROUND);
-                player.m_SpriteArray.Add(dirt);
+                player.m_SpriteArray.Add(renderMng.AddSprite("DigDug/Dirt", new Vector2((i % 32) * 32, (i / 32) * 32), CRenderingManager.ELAYERS.BACKGROUND));
             }
             player.m_SpriteArray[player.iCurrentIndex].Visible = false;
 
-            player.m_Sprite = new CSprite();
-            player.m_Sprite.SetTexture("DigDug/PlayerLeft");
-            player.m_Sprite.Position = player.m_SpriteArray[player.iCurrentIndex].Position;
-            renderMng.AddRenderable(player.m_Sprite, CRenderingManager.ELAYERS.SPRITELAYER);
+            player.m_Sprite = renderMng.AddSprite("DigDug/PlayerLeft", player.m_SpriteArray[player.iCurrentIndex].Position, CRenderingManager.ELAYERS.SPRITELAYER);
 
             owner.m_Music = CSoundManager.Instance.PlaySound("DigDug/Music", true);
             owner.StateMachine.ChangeState(CStatePlay.Instance);

@@ -11,9 +11,7 @@ namespace GameJamA.Kirby
 
         public override void Enter(Kirby owner)
         {
-            CSprite background = new CSprite();
-            background.SetTexture("Kirby/Background");
-            CRenderingManager.Instance.AddRenderable(background, CRenderingManager.ELAYERS.BACKGROUND);
+            CRenderingManager.Instance.AddSprite("Kirby/Background", Vector2.Zero, CRenderingManager.ELAYERS.BACKGROUND);
 
             owner.m_Kirby = new SpriteEx();
             owner.m_Kirby.SetTexture(CResourceManager.Instance.GetTexture("Kirby/Kirby"));

@@ -18,40 +18,32 @@ namespace GameJamA.Mario
 
         public override void Enter(Mario owner)
         {
-            owner.m_Background = AddSprite("Mario/Background", Vector2.Zero, CRenderingManager.ELAYERS.BACKGROUND);
+            CRenderingManager renderMng = CRenderingManager.Instance;
+            owner.m_Background = renderMng.AddSprite("Mario/Background", Vector2.Zero, CRenderingManager.ELAYERS.BACKGROUND);
 
             owner.m_MarioObj = new Mario.MarioObject();
             owner.m_MarioObj.m_vPosition = new Vector2(0, 653);
-            owner.m_MarioObj.m_Sprite = AddSprite("mario/walk1", owner.m_MarioObj.m_vPosition, CRenderingManager.ELAYERS.SPRITELAYER);
-            owner.m_MarioObj.m_pFlag = AddSprite("Mario/Flag", new Vector2(800, 300), CRenderingManager.ELAYERS.SPRITELAYER);
+            owner.m_MarioObj.m_Sprite = renderMng.AddSprite("mario/walk1", owner.m_MarioObj.m_vPosition, CRenderingManager.ELAYERS.SPRITELAYER);
+            owner.m_MarioObj.m_pFlag = renderMng.AddSprite("Mario/Flag", new Vector2(800, 300), CRenderingManager.ELAYERS.SPRITELAYER);
 
             List<Rectangle> blocks = new List<Rectangle>();
             foreach (int x in s_BlockX)
             {
                 Mario.BlockObject block = new Mario.BlockObject();
                 block.m_vPosition = new Vector2(x, FloorY - BlockSize);
-                block.m_Sprite = AddSprite("Mario/Block", block.m_vPosition, CRenderingManager.ELAYERS.SPRITELAYER);
+                block.m_Sprite = renderMng.AddSprite("Mario/Block", block.m_vPosition, CRenderingManager.ELAYERS.SPRITELAYER);
                 owner.m_lBlocks.Add(block);
                 blocks.Add(new Rectangle(x, FloorY - BlockSize, BlockSize, BlockSize));
             }
             owner.m_MarioObj.SetBlocks(blocks);
 
-            owner.m_Success = AddSprite("Textures/Success", new Vector2(100, 0), CRenderingManager.ELAYERS.ELAYERS_FRONT);
+            owner.m_Success = renderMng.AddSprite("Textures/Success", new Vector2(100, 0), CRenderingManager.ELAYERS.ELAYERS_FRONT);
             owner.m_Success.Visible = false;
 
             owner.m_ThemeID = CSoundManager.Instance.PlaySound("Mario/Theme", true);
             CEventSystem.Instance.RegisterListener("Win", () => owner.m_Success.Visible = true);
 
             owner.StateMachine.ChangeState(CStatePlay.Instance);
-        }
-
-        private static CSprite AddSprite(string texture, Vector2 position, CRenderingManager.ELAYERS layer)
-        {
-            CSprite sprite = new CSprite();
-            sprite.SetTexture(texture);
-            sprite.Position = position;
-            CRenderingManager.Instance.AddRenderable(sprite, layer);
-            return sprite;
         }
     }
 }

@@ -10,17 +10,13 @@ namespace GameJamA.MarioFinale
 
         public override void Enter(MarioFinale owner)
         {
-            owner.m_Background = new CSprite();
-            owner.m_Background.SetTexture("MarioFinale/Background");
-            CRenderingManager.Instance.AddRenderable(owner.m_Background, CRenderingManager.ELAYERS.BACKGROUND);
+            CRenderingManager renderMng = CRenderingManager.Instance;
+            owner.m_Background = renderMng.AddSprite("MarioFinale/Background", Vector2.Zero, CRenderingManager.ELAYERS.BACKGROUND);
 
             // At the left edge, on the floor.
             owner.m_MarioObj = new MarioFinale.MarioObject();
             owner.m_MarioObj.m_vPosition = new Vector2(0, 653);
-            owner.m_MarioObj.m_Sprite = new CSprite();
-            owner.m_MarioObj.m_Sprite.SetTexture("mario/walk1");
-            owner.m_MarioObj.m_Sprite.Position = owner.m_MarioObj.m_vPosition;
-            CRenderingManager.Instance.AddRenderable(owner.m_MarioObj.m_Sprite, CRenderingManager.ELAYERS.SPRITELAYER);
+            owner.m_MarioObj.m_Sprite = renderMng.AddSprite("mario/walk1", owner.m_MarioObj.m_vPosition, CRenderingManager.ELAYERS.SPRITELAYER);
 
             owner.StateMachine.ChangeState(CStatePlay.Instance);
         }

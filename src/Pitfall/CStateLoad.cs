@@ -13,9 +13,7 @@ namespace GameJamA.Pitfall
             CRenderingManager renderMng = CRenderingManager.Instance;
 
             // The ground has the pit between x 300 and 660 and the way down between 100 and 290.
-            CSprite background = new CSprite();
-            background.SetTexture("Pitfall/Background");
-            renderMng.AddRenderable(background, CRenderingManager.ELAYERS.BACKGROUND);
+            renderMng.AddSprite("Pitfall/Background", Vector2.Zero, CRenderingManager.ELAYERS.BACKGROUND);
 
             owner.m_Harry = new Pitfall.HarryObject();
             for (int i = 0; i < 5; ++i)
@@ -24,20 +22,14 @@ namespace GameJamA.Pitfall
                 owner.m_Harry.SpriteNames.Add("Pitfall/Harry" + i);
                 owner.m_Harry.JumpingSprites.Add("Pitfall/Jump" + i);
             }
-            owner.m_Harry.m_Sprite = new CSprite();
-            owner.m_Harry.m_Sprite.SetTexture(owner.m_Harry.SpriteNames[0]);
-            owner.m_Harry.m_Sprite.Position = owner.m_Harry.m_vPosition;
-            renderMng.AddRenderable(owner.m_Harry.m_Sprite, CRenderingManager.ELAYERS.SPRITELAYER);
+            owner.m_Harry.m_Sprite = renderMng.AddSprite(owner.m_Harry.SpriteNames[0], owner.m_Harry.m_vPosition, CRenderingManager.ELAYERS.SPRITELAYER);
 
             owner.m_Vine = new Pitfall.VineObject();
             for (int i = 0; i < 7; ++i)
             {
                 owner.m_Vine.SpriteNames.Add("Pitfall/Vine" + i);
             }
-            owner.m_Vine.m_Sprite = new CSprite();
-            owner.m_Vine.m_Sprite.SetTexture(owner.m_Vine.SpriteNames[0]);
-            owner.m_Vine.m_Sprite.Position = owner.m_Vine.m_vPosition;
-            renderMng.AddRenderable(owner.m_Vine.m_Sprite, CRenderingManager.ELAYERS.SPRITELAYER);
+            owner.m_Vine.m_Sprite = renderMng.AddSprite(owner.m_Vine.SpriteNames[0], owner.m_Vine.m_vPosition, CRenderingManager.ELAYERS.SPRITELAYER);
 
             owner.StateMachine.ChangeState(CStateIntro.Instance);
         }

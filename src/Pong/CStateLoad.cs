@@ -10,19 +10,11 @@ namespace GameJamA.Pong
 
         public override void Enter(Pong owner)
         {
-            owner.m_Player = AddSprite("Pong/Paddle", new Vector2(32, 336));
-            owner.m_Computer = AddSprite("Pong/Paddle", new Vector2(976, 336));
-            owner.m_Ball = AddSprite("Pong/Ball", Vector2.Zero);
+            CRenderingManager renderMng = CRenderingManager.Instance;
+            owner.m_Player = renderMng.AddSprite("Pong/Paddle", new Vector2(32, 336), CRenderingManager.ELAYERS.SPRITELAYER);
+            owner.m_Computer = renderMng.AddSprite("Pong/Paddle", new Vector2(976, 336), CRenderingManager.ELAYERS.SPRITELAYER);
+            owner.m_Ball = renderMng.AddSprite("Pong/Ball", Vector2.Zero, CRenderingManager.ELAYERS.SPRITELAYER);
             owner.StateMachine.ChangeState(CStatePlay.Instance);
-        }
-
-        private static CSprite AddSprite(string texture, Vector2 position)
-        {
-            CSprite sprite = new CSprite();
-            sprite.SetTexture(texture);
-            sprite.Position = position;
-            CRenderingManager.Instance.AddRenderable(sprite, CRenderingManager.ELAYERS.SPRITELAYER);
-            return sprite;
         }
     }
 }

@@ -11,20 +11,12 @@ namespace GameJamA.PunchOut
 
         public override void Enter(PunchOut owner)
         {
-            AddSprite("PunchOut/Ring", Vector2.Zero, CRenderingManager.ELAYERS.BACKGROUND);
-            owner.m_Opponent = AddSprite("PunchOut/OpponentIdle", new Vector2(412, 150), CRenderingManager.ELAYERS.SPRITELAYER);
-            owner.m_Player = AddSprite("PunchOut/PlayerIdle", new Vector2(432, 450), CRenderingManager.ELAYERS.SPRITELAYER);
+            CRenderingManager renderMng = CRenderingManager.Instance;
+            renderMng.AddSprite("PunchOut/Ring", Vector2.Zero, CRenderingManager.ELAYERS.BACKGROUND);
+            owner.m_Opponent = renderMng.AddSprite("PunchOut/OpponentIdle", new Vector2(412, 150), CRenderingManager.ELAYERS.SPRITELAYER);
+            owner.m_Player = renderMng.AddSprite("PunchOut/PlayerIdle", new Vector2(432, 450), CRenderingManager.ELAYERS.SPRITELAYER);
             owner.Music = CSoundManager.Instance.PlaySound("PunchOut/Music", true);
             owner.StateMachine.ChangeState(CStateFight.Instance);
-        }
-
-        private static CSprite AddSprite(string texture, Vector2 position, CRenderingManager.ELAYERS layer)
-        {
-            CSprite sprite = new CSprite();
-            sprite.SetTexture(texture);
-            sprite.Position = position;
-            CRenderingManager.Instance.AddRenderable(sprite, layer);
-            return sprite;
         }
     }
 }

@@ -29,15 +29,11 @@ namespace GameJamA.SpaceInvaders
                 }
             }
 
-            owner.m_Cannon = new CSprite();
-            owner.m_Cannon.SetTexture("SpaceInvaders/Cannon");
-            owner.m_Cannon.Position = new Vector2((Globals.Width - owner.m_Cannon.Texture.Width) / 2, Globals.Height - 64);
-            renderMng.AddRenderable(owner.m_Cannon, CRenderingManager.ELAYERS.SPRITELAYER);
+            owner.m_Cannon = renderMng.AddSprite("SpaceInvaders/Cannon", new Vector2(0, Globals.Height - 64), CRenderingManager.ELAYERS.SPRITELAYER);
+            owner.m_Cannon.Position += new Vector2((Globals.Width - owner.m_Cannon.Texture.Width) / 2, 0);
 
-            owner.m_Shot = new CSprite();
-            owner.m_Shot.SetTexture("SpaceInvaders/Shot");
+            owner.m_Shot = renderMng.AddSprite("SpaceInvaders/Shot", Vector2.Zero, CRenderingManager.ELAYERS.SPRITELAYER);
             owner.m_Shot.Visible = false;
-            renderMng.AddRenderable(owner.m_Shot, CRenderingManager.ELAYERS.SPRITELAYER);
 
             owner.StateMachine.ChangeState(CStatePlay.Instance);
         }

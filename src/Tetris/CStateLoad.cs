@@ -22,12 +22,8 @@ namespace GameJamA.Tetris
             {
                 for (int y = 0; y < Rows; ++y)
                 {
-                    CSprite cell = new CSprite();
-                    cell.SetTexture("Tetris/Block");
-                    cell.Position = vOrigin + new Vector2(x, y) * CellSize;
-                    cell.Visible = false;
-                    CRenderingManager.Instance.AddRenderable(cell, CRenderingManager.ELAYERS.SPRITELAYER);
-                    owner.m_Cells[x, y] = cell;
+                    owner.m_Cells[x, y] = CRenderingManager.Instance.AddSprite("Tetris/Block", vOrigin + new Vector2(x, y) * CellSize, CRenderingManager.ELAYERS.SPRITELAYER);
+                    owner.m_Cells[x, y].Visible = false;
                 }
             }
             owner.StateMachine.ChangeState(CStatePlay.Instance);

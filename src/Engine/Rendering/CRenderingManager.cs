@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
 namespace Engine.Rendering
@@ -42,6 +43,18 @@ namespace Engine.Rendering
         public void AddRenderable(CRenderable2D renderable, ELAYERS layer)
         {
             m_Layers[(int)layer].Add(renderable);
+        }
+
+        /// <summary>
+        /// A new sprite that shows the texture at the position, added to the layer.
+        /// </summary>
+        public CSprite AddSprite(string texture, Vector2 position, ELAYERS layer)
+        {
+            CSprite sprite = new CSprite();
+            sprite.SetTexture(texture);
+            sprite.Position = position;
+            AddRenderable(sprite, layer);
+            return sprite;
         }
 
         /// <summary>
