@@ -9,8 +9,8 @@ namespace GameJamA.SpaceInvaders
     {
         public static readonly CStateLoad Instance = new CStateLoad();
 
-        public const int Rows = 4;
-        public const int Columns = 8;
+        private const int Rows = 4;
+        private const int Columns = 8;
 
         public override void Enter(SpaceInvaders owner)
         {
@@ -29,8 +29,9 @@ namespace GameJamA.SpaceInvaders
                 }
             }
 
-            owner.m_Cannon = renderMng.AddSprite("SpaceInvaders/Cannon", new Vector2(0, Globals.Height - 64), CRenderingManager.ELAYERS.SPRITELAYER);
-            owner.m_Cannon.Position += new Vector2((Globals.Width - owner.m_Cannon.Texture.Width) / 2, 0);
+            // The cannon stands in the middle at the bottom.
+            owner.m_Cannon = renderMng.AddSprite("SpaceInvaders/Cannon", Vector2.Zero, CRenderingManager.ELAYERS.SPRITELAYER);
+            owner.m_Cannon.Position = new Vector2((Globals.Width - owner.m_Cannon.Texture.Width) / 2, Globals.Height - 64);
 
             owner.m_Shot = renderMng.AddSprite("SpaceInvaders/Shot", Vector2.Zero, CRenderingManager.ELAYERS.SPRITELAYER);
             owner.m_Shot.Visible = false;

@@ -10,11 +10,6 @@ namespace Engine.Pattern
             m_Owner = owner;
         }
 
-        public CState<T> CurrentState
-        {
-            get { return m_CurrentState; }
-        }
-
         /// <summary>
         /// Exits the current state, then enters the new one. A null state only exits.
         /// </summary>
