@@ -35,14 +35,6 @@ namespace GameJamA.Asteroids
         }
 
         /// <summary>
-        /// The rectangle of a sprite whose position is its centre.
-        /// </summary>
-        private static Rectangle Bounds(CSprite sprite)
-        {
-            return new Rectangle((int)(sprite.Position.X - sprite.AnchorPosition.X), (int)(sprite.Position.Y - sprite.AnchorPosition.Y), sprite.Texture.Width, sprite.Texture.Height);
-        }
-
-        /// <summary>
         /// Wraps like Rock.update: once fully off one side, onto the other.
         /// </summary>
         private static Vector2 Wrap(Vector2 vPosition, CSprite sprite, CSprite background)
@@ -98,7 +90,7 @@ namespace GameJamA.Asteroids
             {
                 shot.m_Sprite.Position = Wrap(shot.m_Sprite.Position + shot.m_vVelocity * fElapsedTime, shot.m_Sprite, owner.m_Background);
                 shot.m_fLife -= fElapsedTime;
-                Rock hit = owner.m_Rocks.Find(rock => rock.intesectsWith(Bounds(shot.m_Sprite)));
+                Rock hit = owner.m_Rocks.Find(rock => rock.intesectsWith(shot.m_Sprite.Bounds));
                 if (hit != null)
                 {
                     hit._spr.Visible = false;
@@ -115,7 +107,7 @@ namespace GameJamA.Asteroids
             {
                 End(owner, "Textures/Success");
             }
-            else if (owner.m_Rocks.Exists(rock => rock.intesectsWith(Bounds(ship))))
+            else if (owner.m_Rocks.Exists(rock => rock.intesectsWith(ship.Bounds)))
             {
                 End(owner, "Textures/Failure");
             }

@@ -37,16 +37,11 @@ namespace GameJamA.Pong
         /// </summary>
         private void Serve(Pong owner)
         {
-            Rectangle ball = Bounds(owner.m_Ball);
+            Rectangle ball = owner.m_Ball.Bounds;
             owner.m_Ball.Position = new Vector2((Globals.Width - ball.Width) / 2, (Globals.Height - ball.Height) / 2);
             float fAngle = (Engine.Helper.MathHelper.RandFloat() - 0.5f) * 1.4f;
             float fSide = Engine.Helper.MathHelper.RandFloat() < 0.5f ? -1 : 1;
             m_vBallVelocity = new Vector2(fSide * (float)Math.Cos(fAngle), (float)Math.Sin(fAngle)) * 450.0f;
-        }
-
-        private static Rectangle Bounds(CSprite sprite)
-        {
-            return new Rectangle((int)sprite.Position.X, (int)sprite.Position.Y, sprite.Texture.Width, sprite.Texture.Height);
         }
 
         private static void MovePaddle(CSprite paddle, float fDistance)
@@ -73,14 +68,14 @@ namespace GameJamA.Pong
                 MovePaddle(owner.m_Player, PlayerSpeed * fElapsedTime);
             }
 
-            Rectangle ball = Bounds(owner.m_Ball);
-            Rectangle computer = Bounds(owner.m_Computer);
+            Rectangle ball = owner.m_Ball.Bounds;
+            Rectangle computer = owner.m_Computer.Bounds;
             float fOffset = ball.Center.Y - computer.Center.Y;
             float fStep = ComputerSpeed * fElapsedTime;
             MovePaddle(owner.m_Computer, MathHelper.Clamp(fOffset, -fStep, fStep));
 
             owner.m_Ball.Position += m_vBallVelocity * fElapsedTime;
-            ball = Bounds(owner.m_Ball);
+            ball = owner.m_Ball.Bounds;
             if (ball.Top < 0)
             {
                 m_vBallVelocity.Y = Math.Abs(m_vBallVelocity.Y);
@@ -89,11 +84,11 @@ namespace GameJamA.Pong
             {
                 m_vBallVelocity.Y = -Math.Abs(m_vBallVelocity.Y);
             }
-            if (ball.Intersects(Bounds(owner.m_Player)))
+            if (ball.Intersects(owner.m_Player.Bounds))
             {
                 m_vBallVelocity.X = Math.Abs(m_vBallVelocity.X);
             }
-            else if (ball.Intersects(Bounds(owner.m_Computer)))
+            else if (ball.Intersects(owner.m_Computer.Bounds))
             {
                 m_vBallVelocity.X = -Math.Abs(m_vBallVelocity.X);
             }

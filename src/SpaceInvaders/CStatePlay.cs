@@ -29,11 +29,6 @@ namespace GameJamA.SpaceInvaders
             m_fQuitTimer = 0;
         }
 
-        private static Rectangle Bounds(CSprite sprite)
-        {
-            return new Rectangle((int)sprite.Position.X, (int)sprite.Position.Y, sprite.Texture.Width, sprite.Texture.Height);
-        }
-
         public override void Execute(SpaceInvaders owner, float fElapsedTime)
         {
             if (m_fQuitTimer > 0)
@@ -58,7 +53,7 @@ namespace GameJamA.SpaceInvaders
             CSprite shot = owner.m_Shot;
             if (Engine.Input.Input.Down(Keys.Space) && !shot.Visible)
             {
-                shot.Position = new Vector2(Bounds(cannon).Center.X - shot.Texture.Width / 2, cannon.Position.Y - shot.Texture.Height);
+                shot.Position = new Vector2(cannon.Bounds.Center.X - shot.Texture.Width / 2, cannon.Position.Y - shot.Texture.Height);
                 shot.Visible = true;
             }
             if (shot.Visible)
@@ -67,7 +62,7 @@ namespace GameJamA.SpaceInvaders
                 shot.Visible = shot.Position.Y + shot.Texture.Height > 0;
                 foreach (Alien alien in owner.m_Aliens)
                 {
-                    if (shot.Visible && alien.Sprite.Visible && !alien.IsKilled && Bounds(alien.Sprite).Intersects(Bounds(shot)))
+                    if (shot.Visible && alien.Sprite.Visible && !alien.IsKilled && alien.Sprite.Bounds.Intersects(shot.Bounds))
                     {
                         alien.Kill();
                         shot.Visible = false;
@@ -86,7 +81,7 @@ namespace GameJamA.SpaceInvaders
             {
                 End(owner, "Textures/Success");
             }
-            else if (owner.m_Aliens.Exists(alien => !alien.IsKilled && Bounds(alien.Sprite).Bottom >= cannon.Position.Y))
+            else if (owner.m_Aliens.Exists(alien => !alien.IsKilled && alien.Sprite.Bounds.Bottom >= cannon.Position.Y))
             {
                 End(owner, "Textures/Failure");
             }
@@ -109,7 +104,7 @@ namespace GameJamA.SpaceInvaders
                 if (alien.Sprite.Visible)
                 {
                     fLeft = MathHelper.Min(fLeft, alien.Sprite.Position.X);
-                    fRight = MathHelper.Max(fRight, Bounds(alien.Sprite).Right);
+                    fRight = MathHelper.Max(fRight, alien.Sprite.Bounds.Right);
                 }
             }
 

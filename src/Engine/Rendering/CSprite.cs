@@ -13,6 +13,18 @@ namespace Engine.Rendering
             get { return m_Texture; }
         }
 
+        /// <summary>
+        /// The rectangle the sprite covers on the screen, around its anchor.
+        /// </summary>
+        public Rectangle Bounds
+        {
+            get
+            {
+                Vector2 vTopLeft = m_vPosition - m_vAnchorPosition * m_vScale;
+                return new Rectangle((int)vTopLeft.X, (int)vTopLeft.Y, (int)(m_Texture.Width * m_vScale.X), (int)(m_Texture.Height * m_vScale.Y));
+            }
+        }
+
         public void SetTexture(string name)
         {
             m_Texture = CResourceManager.Instance.GetTexture(name);
