@@ -166,6 +166,8 @@ namespace GameJamA.Tests
             {
                 Mario.Mario game = new Mario.Mario();
                 game.Init();
+                int iWins = 0;
+                Engine.Event.CEventSystem.Instance.RegisterListener("Win", () => ++iWins);
                 Harness.Play(game, frame =>
                 {
                     float fRight = game.m_MarioObj.m_vPosition.X + 43;
@@ -173,6 +175,18 @@ namespace GameJamA.Tests
                     return bJump ? new[] { Keys.Right, Keys.Space } : new[] { Keys.Right };
                 });
                 Assert.True(game.m_Success.Visible);
+                Assert.Equal(1, iWins);
+
+                // Jumping left into a block's right side stops Mario at that side.
+                game = new Mario.Mario();
+                game.Init();
+                float fBlockRight = game.m_lBlocks[0].m_vPosition.X + 48;
+                game.m_MarioObj.m_vPosition.X = fBlockRight + 2;
+                for (int frame = 0; frame < 10; ++frame)
+                {
+                    Harness.Frame(game, Keys.Left, Keys.Space);
+                }
+                Assert.Equal(fBlockRight, game.m_MarioObj.m_vPosition.X);
             });
         }
 

@@ -40,7 +40,7 @@ namespace GameJamA.Frogger
 
         /// <summary>
         /// x is the column count and y the row count. Row layout for y = 12: row 0 is Safe, rows
-        /// 1-5 are water, rows 6 and 11 are grass, and rows 7-10 are road.
+        /// 1-5 are water and logs, rows 6 and 11 are grass, and rows 7-10 are road.
         /// </summary>
         public FroggerWorld(int x, int y)
         {
@@ -70,12 +70,15 @@ namespace GameJamA.Frogger
                     }
                     else if (j < y / 2)
                     {
-                        if (m_rand.Next(1) == 1)
+                        // A log with a 1-in-3 chance, as for the tiles that UpdateLogs brings in.
+                        if (m_rand.Next(3) == 1)
                         {
                             m_grid[i][j] = SpaceType.Log;
                         }
-
-                        m_grid[i][j] = SpaceType.Water;
+                        else
+                        {
+                            m_grid[i][j] = SpaceType.Water;
+                        }
                     }
                     else if (j == y / 2 || j == y - 1)
                     {

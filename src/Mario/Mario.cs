@@ -141,11 +141,6 @@ namespace GameJamA.Mario
                 }
                 else
                 {
-                    // Runs every frame once the goal is hit, so stop, play and the "Win" dispatch
-                    // repeat for each update of the outro.
-                    CSoundManager.Instance.StopSound(context.m_ThemeID);
-                    CSoundManager.Instance.PlaySound("Mario/Win Stage", false);
-                    CEventSystem.Instance.Dispatch("Win");
                     PlayOuttro(fTimeSlice);
                     return;
                 }
@@ -161,10 +156,14 @@ namespace GameJamA.Mario
                 {
                     m_vPosition.X = m_iMinXPos;
                 }
-                // Passing X 800 counts as reaching the pole: the player is clamped there and the
-                // win sequence starts on the next update.
+                // Passing X 800 counts as reaching the pole: the player is clamped there, the theme
+                // gives way to the win music and "Win" is dispatched once; the outro starts on the
+                // next update.
                 if(m_vPosition.X > m_iMaxXPos)
                 {
+                    CSoundManager.Instance.StopSound(context.m_ThemeID);
+                    CSoundManager.Instance.PlaySound("Mario/Win Stage", false);
+                    CEventSystem.Instance.Dispatch("Win");
                     CSoundManager.Instance.PlaySound("Mario/Pole", false);
                     m_Sprite.SetTexture("mario/sliding_on_pole");
                     m_vPosition.X = m_iMaxXPos;
@@ -202,12 +201,12 @@ namespace GameJamA.Mario
 
                 if (IsCollision(rPlayerRect, rBlockRect))
                 {                
-                // The first test pushes the player back to the block's left edge when they are
-                // below its top or rising into it, so jumping into a block's side or underside is
-                // handled as a horizontal bump, not a landing.
+                // The first test pushes the player back out to the block's nearer side when they
+                // are below its top or rising into it, so jumping into a block's side or underside
+                // is handled as a horizontal bump, not a landing.
                 if ((rPlayerRect.X + rPlayerRect.Width > rBlockRect.X && rPlayerRect.Y > rBlockRect.Y) || (rPlayerRect.X + rPlayerRect.Width > rBlockRect.X && m_vVelocity.Y < 0.0f))
                     {
-                        m_vPosition.X = rBlockRect.X - rPlayerRect.Width;
+                        m_vPosition.X = rPlayerRect.Center.X < rBlockRect.Center.X ? rBlockRect.X - rPlayerRect.Width : rBlockRect.Right;
                         m_vVelocity.X = 0.0f;
                     }
                 else if(rPlayerRect.X + rPlayerRect.Width > rBlockRect.X && rPlayerRect.Y + rPlayerRect.Height > rBlockRect.Y && m_vVelocity.Y > 0.0f) // Land On Block

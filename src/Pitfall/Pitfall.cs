@@ -193,10 +193,10 @@ namespace GameJamA.Pitfall
                     UpdateAnims(fTimeSlice);
                 }
 
-                // Space starts a jump only when not already jumping, so holding it does not
-                // restart the arc. Past X 200 the jump counts as a pit jump, which enables vine
+                // Space starts a jump only when not already jumping or falling, so holding it does
+                // not restart the arc. Past X 200 the jump counts as a pit jump, which enables vine
                 // collision and the pit animation.
-                if (Input.IsDown(Keys.Space) && m_bIsJumping == false)
+                if (Input.IsDown(Keys.Space) && m_bIsJumping == false && m_bIsFalling == false)
                 {
                     CSoundManager.Instance.PlaySound("Pitfall/pitfall_jump", false);
                     if (m_vPosition.X > 200.0f)
@@ -247,9 +247,9 @@ namespace GameJamA.Pitfall
 
                 if (m_vPosition.Y >= m_fLowDepth)
                 {
-                    // Landing is refused from X 300 on, so over the pit Harry keeps falling below
-                    // ground level.
-                    if ((m_vPosition.X < 300) || m_bMovingDown)
+                    // Landing is refused between X 300 and 660, so over the pit Harry keeps falling
+                    // below ground level.
+                    if ((m_vPosition.X < 300) || (m_vPosition.X > 660) || m_bMovingDown)
                     {
                         m_bIsJumping = false;
                         m_bIsFalling = false;
