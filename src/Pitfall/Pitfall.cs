@@ -100,10 +100,10 @@ namespace GameJamA.Pitfall
             private float m_fFrameTime = 0.115f;
             private float m_fAnimTimer = 0.0f;
 
-            private int m_fSpriteIndex = 0;
+            private int m_iSpriteIndex = 0;
             private int m_iAnimDir = 1;
 
-            private int m_fJumpingIndex = 0;
+            private int m_iJumpingIndex = 0;
 
             /// <summary>
             /// Ground level for landing checks. It is raised to 410 when he climbs down, so the
@@ -172,7 +172,7 @@ namespace GameJamA.Pitfall
                     m_bPitJump = true;
                     m_fJumpVelocity = 100.0f;
                     m_bIsFalling = true;
-                    m_fJumpingIndex = 0;
+                    m_iJumpingIndex = 0;
                 }
 
                 if (m_bIsJumping == false && m_bIsFalling == false)
@@ -207,7 +207,7 @@ namespace GameJamA.Pitfall
                     // up after 25 frames.
                     m_fJumpVelocity = -500.0f;
                     m_bIsJumping = true;
-                    m_fJumpingIndex = 0;
+                    m_iJumpingIndex = 0;
                     
 
                 }
@@ -290,13 +290,13 @@ namespace GameJamA.Pitfall
                     {
                         if (m_fAnimTimer >= m_fFrameTime)
                         {
-                            if (m_fJumpingIndex == 4)
+                            if (m_iJumpingIndex == 4)
                             {
-                                m_fJumpingIndex = 3;
+                                m_iJumpingIndex = 3;
                             }
 
-                            m_fJumpingIndex = m_fJumpingIndex + m_iAnimDir;
-                            m_Sprite.SetTexture(JumpingSprites[m_fJumpingIndex]);
+                            m_iJumpingIndex = m_iJumpingIndex + m_iAnimDir;
+                            m_Sprite.SetTexture(JumpingSprites[m_iJumpingIndex]);
 
                             m_fAnimTimer = 0.0f;
                         }
@@ -306,13 +306,13 @@ namespace GameJamA.Pitfall
                 {
                     if (m_fAnimTimer >= m_fFrameTime)
                     {
-                        if (m_fSpriteIndex == 4)
+                        if (m_iSpriteIndex == 4)
                         {
-                            m_fSpriteIndex = 0;
+                            m_iSpriteIndex = 0;
                         }
 
-                        m_fSpriteIndex = m_fSpriteIndex + m_iAnimDir;
-                        m_Sprite.SetTexture(SpriteNames[m_fSpriteIndex]);
+                        m_iSpriteIndex = m_iSpriteIndex + m_iAnimDir;
+                        m_Sprite.SetTexture(SpriteNames[m_iSpriteIndex]);
 
                         m_fAnimTimer = 0.0f;
                     }
@@ -364,7 +364,7 @@ namespace GameJamA.Pitfall
             private float m_fFrameTime = 0.125f;
             private float m_fAnimTimer = 0.0f;
 
-            private int m_fSpriteIndex = 0;
+            private int m_iSpriteIndex = 0;
             private int m_iAnimDir = 1;
             private int m_iCollDir = 1;
 
@@ -395,17 +395,17 @@ namespace GameJamA.Pitfall
                 if (m_fAnimTimer >= m_fFrameTime)
                 {
                     // Ping-pong animation over frames 0 to 6, reversing at each end.
-                    if (m_fSpriteIndex == 6)
+                    if (m_iSpriteIndex == 6)
                     {
                         m_iAnimDir = -1;
                     }
-                    else if (m_fSpriteIndex == 0)
+                    else if (m_iSpriteIndex == 0)
                     {
                         m_iAnimDir = 1;
                     }
 
-                    m_fSpriteIndex = m_fSpriteIndex + m_iAnimDir;
-                    m_Sprite.SetTexture(SpriteNames[m_fSpriteIndex]);
+                    m_iSpriteIndex = m_iSpriteIndex + m_iAnimDir;
+                    m_Sprite.SetTexture(SpriteNames[m_iSpriteIndex]);
 
                     m_fAnimTimer = 0.0f;
                 }
