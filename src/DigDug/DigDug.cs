@@ -42,7 +42,7 @@ namespace GameJamA.DigDug
                 }
             }
 
-            public void Update(float fTimeSlice, CSoundID m_Music)
+            public void Update(float fTimeSlice, CSoundID music)
             {
                 if (bPlayerControll)
                 {
@@ -98,9 +98,9 @@ namespace GameJamA.DigDug
                                 // Once control is off, Update only slides the sprite right at
                                 // m_vVelocity until IsOffScreen reports x beyond 1024.
                                 bPlayerControll = false;
-                                if (CSoundManager.Instance.IsPlaying(m_Music))
+                                if (CSoundManager.Instance.IsPlaying(music))
                                 {
-                                    CSoundManager.Instance.StopSound(m_Music);
+                                    CSoundManager.Instance.StopSound(music);
                                 }
                                 CSoundManager.Instance.PlaySound("DigDug/DigDugWinner", false);
                                 CSoundManager.Instance.PlaySound("JRPG/deception_7", false);
