@@ -79,8 +79,7 @@ namespace GameJamA
             RenderInfo.GraphicsDevice = GraphicsDevice;
 
             //  Initiate the rendering manager to the curent rendering technique type
-            CRenderingManager pRenderManager = CRenderingManager.Instance;
-            pRenderManager.Init(RenderInfo);
+            CRenderingManager.Instance.Init(RenderInfo);
 
             //  Initiate the resource manager
             CResourceManager.Instance.Init();

@@ -25,11 +25,9 @@ namespace GameJamA.Asteroids
         }
         public override bool Init()
         {
-	        CRenderingManager renderMng = CRenderingManager.Instance;
-
 	        // The note sprite is added before the first state runs, so states can change it right
 	        // away.
-	        renderMng.AddRenderable(m_FinalNote, CRenderingManager.ELAYERS.MAIN_GAME_SCREEN_LAYER);
+	        CRenderingManager.Instance.AddRenderable(m_FinalNote, CRenderingManager.ELAYERS.MAIN_GAME_SCREEN_LAYER);
 	        m_FinalNote.Position = new Vector2(100, 0);
 
             m_StateMachine.ChangeState( CStateLoad.Instance );

@@ -85,8 +85,7 @@ namespace GameJamA.DigDug
                             }
                             else
                             {
-                                CRenderingManager manager = CRenderingManager.Instance;
-                                manager.AddRenderable(m_FinalNote, CRenderingManager.ELAYERS.ELAYERS_FRONT);
+                                CRenderingManager.Instance.AddRenderable(m_FinalNote, CRenderingManager.ELAYERS.ELAYERS_FRONT);
 
                                 m_FinalNote.Position = new Vector2(100, 0);
                                 m_FinalNote.SetTexture("Textures/Success");

@@ -33,9 +33,7 @@ namespace GameJamA.Frogger
         }
         public override bool Init()
         {
-	        CRenderingManager renderMng = CRenderingManager.Instance;
-
-	        renderMng.AddRenderable(m_FinalNote, CRenderingManager.ELAYERS.MAIN_GAME_SCREEN_LAYER);
+	        CRenderingManager.Instance.AddRenderable(m_FinalNote, CRenderingManager.ELAYERS.MAIN_GAME_SCREEN_LAYER);
 	        m_FinalNote.Position = new Vector2(100, 0);
 
             // The loading state is entered only after the note sprite is registered and placed at

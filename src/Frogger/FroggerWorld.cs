@@ -194,8 +194,7 @@ namespace GameJamA.Frogger
             }
 
 
-            var sm = CSoundManager.Instance;
-            sm.PlaySound("Frogger/boing", false);
+            CSoundManager.Instance.PlaySound("Frogger/boing", false);
             // Swaps the frog sprite to the hop frame.
             m_frogSprite.SetTexture("Frogger/frog_2");
         }

@@ -20,7 +20,7 @@ namespace GameJamA.JRPG
             m_animName = animName;
             m_sprite = spr;
             m_numFrames = numFrames;
-            m_timePerFrame = totalTime / (float)(numFrames);
+            m_timePerFrame = totalTime / numFrames;
             m_goalTime = totalTime;
         }
         

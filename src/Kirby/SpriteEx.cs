@@ -26,12 +26,10 @@ namespace GameJamA.Kirby
         }
         public override void DrawSelfWithParent(CRenderInfo renderInfo)
         {
-            Vector2 ab = AbsolutePosition;
-
             // An empty source rectangle comes from a SetSourceRect call that never happened;
             // rotation, anchor, scale and depth come from the base renderable.
             renderInfo.SpriteBatch.Draw(m_Texture,
-                ab,
+                AbsolutePosition,
                 m_Source,
                 Color.White,
                 m_fRotation,

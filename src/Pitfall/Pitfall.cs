@@ -49,8 +49,7 @@ namespace GameJamA.Pitfall
 
         public override bool Init()
         {
-            CRenderingManager Renderer = CRenderingManager.Instance;
-            Renderer.AddRenderable(m_FinalNote, CRenderingManager.ELAYERS.Top);
+            CRenderingManager.Instance.AddRenderable(m_FinalNote, CRenderingManager.ELAYERS.Top);
             m_FinalNote.Position = new Vector2(100.0f, 0.0f);
             m_StateMachine.ChangeState(CStateLoad.Instance);
             return true;
@@ -384,10 +383,8 @@ namespace GameJamA.Pitfall
             {
                 if (m_bFalling == true)
                 {
-                    Vector2 vVineOldPos = m_Sprite.Position;
                     Velocity.Y += m_fGravity;
-                    vVineOldPos += (Velocity) * fTimeSlice;
-                    m_Sprite.Position = vVineOldPos;
+                    m_Sprite.Position += Velocity * fTimeSlice;
                     return;
                 }
 

@@ -39,10 +39,8 @@ namespace GameJamA.Pong
 		 */
 		public override bool Init()
 		{
-			CRenderingManager rm = CRenderingManager.Instance;
-
 			// The note is registered once here on GUI layer 4 and stays there for the whole game.
-			rm.AddRenderable( m_FinalNote, CRenderingManager.ELAYERS.ELAYER_GUI_4 );
+			CRenderingManager.Instance.AddRenderable( m_FinalNote, CRenderingManager.ELAYERS.ELAYER_GUI_4 );
 			m_FinalNote.Position = new Microsoft.Xna.Framework.Vector2( 100, 0 );
 
 

@@ -25,11 +25,9 @@ namespace GameJamA.SpaceInvaders
         }
         public override bool Init()
         {
-	        CRenderingManager renderMng = CRenderingManager.Instance;
-
 	        // Registered before the loading state so states can use the note from their first
 	        // frame.
-	        renderMng.AddRenderable(m_FinalNote, CRenderingManager.ELAYERS.MAIN_GAME_SCREEN_LAYER);
+	        CRenderingManager.Instance.AddRenderable(m_FinalNote, CRenderingManager.ELAYERS.MAIN_GAME_SCREEN_LAYER);
 	        m_FinalNote.Position = new Vector2(100, 0);
 
             m_StateMachine.ChangeState( CStateLoad.Instance );

@@ -42,8 +42,7 @@ namespace GameJamA.Tetris
 
         public override bool Init()
         {
-            CRenderingManager Renderer = CRenderingManager.Instance;
-            Renderer.AddRenderable(m_FinalNote, CRenderingManager.ELAYERS.Top);
+            CRenderingManager.Instance.AddRenderable(m_FinalNote, CRenderingManager.ELAYERS.Top);
             m_FinalNote.Position = new Vector2(100.0f, 0.0f);
 
            
