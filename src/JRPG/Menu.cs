@@ -38,8 +38,8 @@ namespace GameJamA.JRPG
         public void SelectDown()
         {
             m_selected++;
-            // Upper bound is 3 + 1 because there are four entries; down from 3 wraps to 0.
-            if (m_selected >= 3 + 1)
+            // There are four entries, so down from 3 wraps to 0.
+            if (m_selected >= 4)
             {
                 m_selected = 0;
             }

@@ -221,7 +221,7 @@ namespace GameJamA.Mario
                     // Floor check only runs when this block is not touched; with several blocks,
                     // the floor clamp happens in the calls for blocks the player is not
                     // overlapping.
-                    if(m_vPosition.Y > 653)
+                    if(m_vPosition.Y > m_iMaxY)
                     {
                         bLanded = true;
                         m_vPosition.Y = m_iMaxY;
@@ -244,7 +244,7 @@ namespace GameJamA.Mario
                 // While above the floor at Y 653 the player and flag both slide down at 300 per
                 // second; once down, the player walks right at 100 per second until IsOffScreen
                 // reports X beyond 1024.
-                if(m_vPosition.Y < 653)
+                if(m_vPosition.Y < m_iMaxY)
                 {
                     m_vVelocity.Y = 300.0f;
                     m_vVelocity.X = 0.0f;
@@ -253,7 +253,7 @@ namespace GameJamA.Mario
                 else 
                 {
                     UpdateAnims(fTimeSlice);
-                    m_vPosition.Y = 653;
+                    m_vPosition.Y = m_iMaxY;
                     m_vVelocity.Y = 0.0f;
                     m_vVelocity.X = 100.0f;
                 }
